@@ -116,7 +116,7 @@ public class Cover : ZallalinComponent
             }
         }
         else {
-            this.UITween.ShowTween("FreeModePanel");
+            UITween.ShowTween("FreeModePanel");
         }
         
 	}
@@ -129,7 +129,7 @@ public class Cover : ZallalinComponent
 
 	public void HideFreePanel()
 	{
-		this.UITween.HideTween ("FreeModePanel");
+		UITween.HideTween ("FreeModePanel");
 	}
 
     public void FreshStarNumber() {

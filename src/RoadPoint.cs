@@ -10,7 +10,6 @@ public class RoadPoint : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        Destroy(gameObject);
     }
 
     void LoadCar()
