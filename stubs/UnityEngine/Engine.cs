@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     /// <summary>
     /// The host's part, which Unity's player plays: it steps frames, switches between play and edit mode, presses
-    /// the mouse button and starts a fresh scene. A scene's content comes from the builder the host gives its name.
+    /// the mouse button and starts a fresh scene. Scene files are not read: the host lays out each scene's objects.
     /// </summary>
     public static class Engine
     {
@@ -25,10 +25,7 @@ namespace UnityEngine
         internal static bool isPlaying = true, mouseDown;
         static bool mousePressed;
 
-        /// <summary>What Application.LoadLevel builds for each scene name.</summary>
-        public static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
-
-        /// <summary>A fresh scene in play mode: no objects, calls, tweens, scenes or saved values.</summary>
+        /// <summary>A fresh scene in play mode: no objects, calls, tweens or saved values.</summary>
         public static void Reset()
         {
             foreach (GameObject gameObject in objects.ToArray())
@@ -38,9 +35,8 @@ namespace UnityEngine
             toDestroy.Clear();
             invokes.Clear();
             DG.Tweening.Tween.running.Clear();
-            scenes.Clear();
             PlayerPrefs.values.Clear();
-            Time.time = 0;
+            Time.time = Time.deltaTime = Time.unscaledDeltaTime = 0;
             Time.timeScale = 1;
             Application.loadedLevelName = string.Empty;
             isPlaying = true;
@@ -189,17 +185,13 @@ namespace UnityEngine
         /// <summary>The player stops.</summary>
         public static void Quit() => Engine.isPlaying = false;
 
-        /// <summary>Destroys every scene object that DontDestroyOnLoad did not keep, then builds the named scene.</summary>
+        /// <summary>Destroys every scene object that DontDestroyOnLoad did not keep.</summary>
         public static void LoadLevel(string name)
         {
             loadedLevelName = name;
             foreach (GameObject gameObject in Engine.objects.Where(g => g.transform.parent == null && !g.keepOnLoad))
             {
                 Object.Destroy(gameObject);
-            }
-            if (Engine.scenes.TryGetValue(name, out Action build))
-            {
-                build();
             }
         }
     }
