@@ -89,7 +89,7 @@ namespace UnityEngine
         Material instance;
 
         public bool enabled = true;
-        public Material material { get => instance ?? (instance = new Material()); set => instance = value; }
+        public Material material => instance ?? (instance = new Material());
         public bool isPartOfStaticBatch { get; internal set; }
     }
 
