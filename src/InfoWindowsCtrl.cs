@@ -7,13 +7,13 @@ using UnityEngine.UI;
 public static class InfoWindowsCtrl
 {
     /// <summary>
-    /// Opens a window under its owner showing the title, if any, and the text.
+    /// Opens a window under its owner showing the text.
     /// </summary>
     public static void AddInfo(GameObject owner, string info, string title, bool closeable)
     {
         GameObject window = new GameObject("InfoWindow");
         window.transform.parent = owner == null ? null : owner.transform;
-        window.AddComponent<Text>().text = string.IsNullOrEmpty(title) ? info : title + "\n" + info;
+        window.AddComponent<Text>().text = info;
     }
 
     public static void AddInfoNoAd()
