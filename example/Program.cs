@@ -15,8 +15,7 @@ static class Program
 
     static string Shown(string part)
     {
-        GameObject found = GameObject.Find(part);
-        return part + (found == null ? " gone" : found.transform.localScale == Vector3.one ? " shown" : " hidden");
+        return part + (GameObject.Find(part).transform.localScale == Vector3.one ? " shown" : " hidden");
     }
 
     static void Print(string step, Coins coins)

@@ -43,19 +43,20 @@ namespace UnityEngine
         public void CrossFade(string stateName, float transitionDuration) => state = stateName;
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo(state);
 
+        void Set(object part, string value, object v) => ik[part + value] = v;
         T Get<T>(object part, string value) => ik.TryGetValue(part + value, out object v) ? (T)v : default;
 
-        public void SetIKPosition(AvatarIKGoal goal, Vector3 goalPosition) => ik[goal + "Position"] = goalPosition;
+        public void SetIKPosition(AvatarIKGoal goal, Vector3 goalPosition) => Set(goal, "Position", goalPosition);
         public Vector3 GetIKPosition(AvatarIKGoal goal) => Get<Vector3>(goal, "Position");
-        public void SetIKRotation(AvatarIKGoal goal, Quaternion goalRotation) => ik[goal + "Rotation"] = goalRotation;
+        public void SetIKRotation(AvatarIKGoal goal, Quaternion goalRotation) => Set(goal, "Rotation", goalRotation);
         public Quaternion GetIKRotation(AvatarIKGoal goal) => Get<Quaternion>(goal, "Rotation");
-        public void SetIKPositionWeight(AvatarIKGoal goal, float value) => ik[goal + "PositionWeight"] = value;
+        public void SetIKPositionWeight(AvatarIKGoal goal, float value) => Set(goal, "PositionWeight", value);
         public float GetIKPositionWeight(AvatarIKGoal goal) => Get<float>(goal, "PositionWeight");
-        public void SetIKRotationWeight(AvatarIKGoal goal, float value) => ik[goal + "RotationWeight"] = value;
+        public void SetIKRotationWeight(AvatarIKGoal goal, float value) => Set(goal, "RotationWeight", value);
         public float GetIKRotationWeight(AvatarIKGoal goal) => Get<float>(goal, "RotationWeight");
-        public void SetIKHintPosition(AvatarIKHint hint, Vector3 hintPosition) => ik[hint + "Position"] = hintPosition;
+        public void SetIKHintPosition(AvatarIKHint hint, Vector3 hintPosition) => Set(hint, "Position", hintPosition);
         public Vector3 GetIKHintPosition(AvatarIKHint hint) => Get<Vector3>(hint, "Position");
-        public void SetIKHintPositionWeight(AvatarIKHint hint, float value) => ik[hint + "PositionWeight"] = value;
+        public void SetIKHintPositionWeight(AvatarIKHint hint, float value) => Set(hint, "PositionWeight", value);
         public float GetIKHintPositionWeight(AvatarIKHint hint) => Get<float>(hint, "PositionWeight");
     }
 

@@ -122,7 +122,10 @@ namespace UnityEngine
 
         static MonoBehaviour[] Running(bool started) => objects.ToArray().Where(g => g.activeInHierarchy)
             .SelectMany(g => g.components.ToArray()).OfType<MonoBehaviour>()
-            .Where(b => b.enabled && b.started == started && (isPlaying || b.GetType().IsDefined(typeof(ExecuteInEditMode), true))).ToArray();
+            .Where(b => b.enabled && b.started == started && Runs(b)).ToArray();
+
+        /// <summary>Outside play mode only [ExecuteInEditMode] scripts run.</summary>
+        static bool Runs(MonoBehaviour behaviour) => isPlaying || behaviour.GetType().IsDefined(typeof(ExecuteInEditMode), true);
 
         static void Send(string message)
         {
@@ -137,7 +140,7 @@ namespace UnityEngine
 
         internal static void Wake(MonoBehaviour behaviour)
         {
-            if (!behaviour.awoken && (isPlaying || behaviour.GetType().IsDefined(typeof(ExecuteInEditMode), true)))
+            if (!behaviour.awoken && Runs(behaviour))
             {
                 behaviour.awoken = true;
                 Call(behaviour, "Awake");
