@@ -68,7 +68,7 @@ public class ColorShow : MonoBehaviour
 
     public void AddColorValueStringToText()
     {
-        if(this.targetText.text != null)
+        if(this.targetText != null)
         {
             // A newline is added only when text already exists, so the first entry has no leading
             // blank line.
@@ -88,7 +88,7 @@ public class ColorShow : MonoBehaviour
 
     public void ClearText()
     {
-        if (this.targetText.text != null)
+        if (this.targetText != null)
         {
             this.targetText.text = string.Empty;
         }

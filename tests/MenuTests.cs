@@ -81,6 +81,8 @@ public class MenuTests : Scene
         cover.OnSetting();
         cover.OnCloseSetting();
         Assert.False(Shown("Setting"));
+        cover.OnSetting();
+        Assert.True(Shown("Setting"));
         cover.OnSound(false);
         cover.OnMusic(false);
         Assert.True(SoundSetting.MixerMuted && MasterAudio.MixerMuted && SoundSetting.MusicMuted && MasterAudio.PlaylistsMuted);
@@ -205,6 +207,7 @@ public class MenuTests : Scene
         Assert.False(button.gameObject.activeSelf);
         Assert.Equal(" -> null target --> Reset -- ", UnlockTypePanel.GetActionInfo(new Action(Engine.Reset)));
         Assert.Equal(" null Action", UnlockTypePanel.GetActionInfo((Action<int>)null));
+        Assert.Equal("QuitDialog (ExitGame) --> No -- ", UnlockTypePanel.GetActionInfo(Make<ExitGame>("QuitDialog").No));
         GDEGoodsData car = new GDEGoodsData { unLockItem = { info = "A car" } };
         Assert.Equal("A car", UnlockTypePanel.GetShowName(car));
         car.showName = "Bus";

@@ -201,6 +201,10 @@ public class ToolTests : Scene
         Assert.Equal(2, show.colorList.Count);
         show.ClearText();
         Assert.Equal(string.Empty, text.text);
+        ColorShow bare = Make<ColorShow>();
+        bare.AddColorValueStringToText();
+        bare.ClearText();
+        Assert.Single(bare.colorList);
     }
 
     [Fact]
