@@ -10,8 +10,8 @@ public class Dontde : MonoBehaviour
         DontDestroyOnLoad(gameObject);
     }
 
-    [ContextMenu("fgfgd")]
-    void sas()
+    [ContextMenu("DestroyAllTrees")]
+    void DestroyAllTrees()
     {
         // Editor helper: repeats until no object named Tree is left, removing them all at once.
         while (GameObject.Find("Tree") != null)

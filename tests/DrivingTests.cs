@@ -275,7 +275,7 @@ public class DrivingTests : Scene
         Assert.False(other);
         new GameObject("Tree");
         new GameObject("Tree");
-        kept.gameObject.SendMessage("sas");
+        kept.gameObject.SendMessage("DestroyAllTrees");
         Assert.Null(GameObject.Find("Tree"));
     }
 }
