@@ -55,25 +55,25 @@ public class MultipleRename : MonoBehaviour
     public void RenameWithTrimDuplicationTrail()
     {
         string name = gameObject.name;
-        int lastBoradkeyPosition = name.LastIndexOf(")");
-        int leftBoradkeyPosition = -1;
-        if (lastBoradkeyPosition != -1)
+        int lastBracketPosition = name.LastIndexOf(")");
+        int leftBracketPosition = -1;
+        if (lastBracketPosition != -1)
         {
-            leftBoradkeyPosition = name.Substring(0,lastBoradkeyPosition).LastIndexOf("(");
+            leftBracketPosition = name.Substring(0,lastBracketPosition).LastIndexOf("(");
         }
-        if (lastBoradkeyPosition != -1 && leftBoradkeyPosition!=-1)
+        if (lastBracketPosition != -1 && leftBracketPosition!=-1)
         {
             // The text between the last '(' and the last ')' must parse as an integer. Anything
             // after ')' is dropped together with the marker.
-            if(CheckDuplicationIntegerNumber(name.Substring(leftBoradkeyPosition + 1, lastBoradkeyPosition - leftBoradkeyPosition - 1)))
+            if(CheckDuplicationIntegerNumber(name.Substring(leftBracketPosition + 1, lastBracketPosition - leftBracketPosition - 1)))
             {
-                name = name.Substring(0, leftBoradkeyPosition);
+                name = name.Substring(0, leftBracketPosition);
             }
         }
-        else if (lastBoradkeyPosition != -1  &&CheckDuplicationIntegerNumber(name.Substring(lastBoradkeyPosition + 1)))
+        else if (lastBracketPosition != -1  &&CheckDuplicationIntegerNumber(name.Substring(lastBracketPosition + 1)))
         {
             // With no '(', this keeps the text starting at ')' when what follows parses as an int.
-            name= name.Substring(lastBoradkeyPosition);
+            name= name.Substring(lastBracketPosition);
         }
 
         this.gameObject.name = name.TrimEnd();
