@@ -21,9 +21,7 @@ public class BusParkMission : MonoBehaviour {
 		info = obj.GetComponent<BusRoadInfo>();
 		// The first passenger gets ready at 0.6 s and walks in at 1.5 s; this delay ignores
 		// timeScale.
-		DOVirtual.DelayedCall (0.6f, delegate {
-			SetGetReady();
-		}, true);
+		DOVirtual.DelayedCall (0.6f, SetGetReady, true);
 		Invoke("Over",1.5f);
 		// Zero scale hides the mission object while passengers board.
 		transform.localScale = Vector3.zero;

@@ -157,7 +157,7 @@ public class Cover : ZallalinComponent
     public void CheckHardModeUnlock() {
         UnlockTypePanel.ToggleOjectActive(this.hardModeUnlockStateItem, Main.Sington().GetUserData().hardModeUnlock);
         UnlockTypePanel.ToggleOjectActive(this.hardModeLockStateItem, !Main.Sington().GetUserData().hardModeUnlock);
-        this.hardModeUnlockPanel.SetUnlockSuccessCallback(new System.Action(UnlockHardModeSuccess));
+        this.hardModeUnlockPanel.SetUnlockSuccessCallback(UnlockHardModeSuccess);
     }
     public void UnlockHardModeSuccess() {
         Main.Sington().GetUserData().hardModeUnlock = true;

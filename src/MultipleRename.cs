@@ -81,7 +81,6 @@ public class MultipleRename : MonoBehaviour
 
     static bool CheckDuplicationIntegerNumber(string str)
     {
-        int integerNumber = 0;
-        return int.TryParse(str,out integerNumber);
+        return int.TryParse(str, out _);
     }
 }
