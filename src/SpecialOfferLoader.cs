@@ -1,8 +1,4 @@
 using UnityEngine;
-
-/// <summary>
-/// Special offer loader.
-/// </summary>
 using UnityEngine.UI;
 
 /// <summary>

@@ -297,7 +297,6 @@ where T : IGDEData, IGDEPropertyIsunlock, IGDEPropertyUnLockItem
     #region 静态方法
 
     #region 开显示隐藏方法
-    #region 开显示隐藏方法
 
     public static void ToggleOjectActive<T>(List<T> list, bool flag) where T : Component
     {
@@ -364,7 +363,6 @@ where T : IGDEData, IGDEPropertyIsunlock, IGDEPropertyUnLockItem
     }
 
 
-    #endregion
     #endregion
 
     //判断解锁类型

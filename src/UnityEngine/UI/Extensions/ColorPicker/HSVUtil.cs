@@ -42,7 +42,7 @@ namespace UnityEngine.UI.Extensions.ColorPicker
 
             if (saturation == 0)
             {
-                // Greys get hue 360, which line 750 turns into H 0.
+                // Greys get hue 360, which the mirroring below turns into H 0.
                 hue = 360;
             }
             else
